@@ -50,7 +50,7 @@ public class PlayerWeapon : MonoBehaviour
     {
         if (alreadyFire) //控制射擊頗率
         {
-                GameObject _bulletPrefab = Instantiate(bulletPrefab) as GameObject;
+                GameObject _bulletPrefab = Instantiate(bulletPrefab);
 
                 //To ignore CollideRestrictions between Player's Collders
                 Physics.IgnoreCollision(_bulletPrefab.GetComponent<Collider>(), bulletSpawn.parent.GetComponent<Collider>());
