@@ -50,20 +50,20 @@ public class PlayerWeapon : MonoBehaviour
     {
         if (alreadyFire) //控制射擊頗率
         {
-                GameObject _bulletPrefab = Instantiate(bulletPrefab);
+                GameObject bullet = Instantiate(bulletPrefab);
 
                 //To ignore CollideRestrictions between Player's Collders
-                Physics.IgnoreCollision(_bulletPrefab.GetComponent<Collider>(), bulletSpawn.parent.GetComponent<Collider>());
+                Physics.IgnoreCollision(bullet.GetComponent<Collider>(), bulletSpawn.parent.GetComponent<Collider>());
 
 
-                _bulletPrefab.transform.position = bulletSpawn.position;
+                bullet.transform.position = bulletSpawn.position;
 
-                Vector3 rotation = _bulletPrefab.transform.rotation.eulerAngles;
-                _bulletPrefab.transform.rotation = Quaternion.Euler(rotation.x, transform.eulerAngles.y, rotation.z);
+                Vector3 rotation = bullet.transform.rotation.eulerAngles;
+                bullet.transform.rotation = Quaternion.Euler(rotation.x, transform.eulerAngles.y, rotation.z);
 
-                _bulletPrefab.GetComponent<Rigidbody>().AddForce(bulletSpawn.forward * bulletSpeed, ForceMode.Impulse);
+                bullet.GetComponent<Rigidbody>().AddForce(bulletSpawn.forward * bulletSpeed, ForceMode.Impulse);
 
-                StartCoroutine(DistoryBulletAfterTime(_bulletPrefab, lifeTime));
+                StartCoroutine(DistoryBulletAfterTime(bullet, lifeTime));
 
                 alreadyFire = false;
             
