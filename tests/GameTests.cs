@@ -4,7 +4,6 @@ using UnityEngine.AI;
 using UnityEngine.InputSystem;
 using Xunit;
 
-// A test a job of JOBS.md.
 public class GameTests
 {
     static GameManager Game => Host.game;
